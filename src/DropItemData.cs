@@ -1,0 +1,16 @@
+using System;
+
+public class DropItemData
+{
+    public int typeId;
+    public int odds;
+
+    public DropItemData()
+	{
+	}
+	public void Init(XMLNode child)
+	{
+		typeId = Convert.ToInt32(child.GetValue("@typeid"));
+		odds= Convert.ToInt32(child.GetValue("@odds"));
+	}
+}
