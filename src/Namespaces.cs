@@ -1,0 +1,3 @@
+// Named by using lines in the data classes; they hold nothing the game calls.
+namespace Config { }
+namespace Utils { }
