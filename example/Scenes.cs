@@ -177,7 +177,7 @@ public static class Scenes
             Add<MoveMath>(skill, m => m.MovePath = new[] { new Vector3(0f, -3f, 0f), new Vector3(0f, 7f, 0f) });
             Box(skill, 1.5f, 1.5f);
             Action<BulletBase> shot = name == "A6M" ? b => { up(b); b.Penetrate = true; b.SlowDown = true; } : up;
-            GameObject skillBullet = Bullet("Bullet/" + name + "Skill", null, 0f, "Bullet", shot, true);
+            GameObject skillBullet = Bullet("Bullet/" + name + "SkillShot", null, 0f, "Bullet", shot, true);
             if (name == "Meteor") Add<MeterorDodgeBullet>(skillBullet);
             Add<SkillGun>(Node("Gun", skill), g => { g.bullet = skillBullet; g.StartTime = 0.2f; g.Frequency = 0.15f; });
         }
@@ -200,7 +200,7 @@ public static class Scenes
         }
 
         Enemy("Enemy/Enemy1", 0.6f, 0.6f, Gun(straight, new[] { 1.2f }));
-        Add<MoveMath>(Enemy("Enemy/EnemyMath", 0.6f, 0.6f), m => m.MovePath = new[] { new Vector3(-3f, 3f, 0f), new Vector3(3f, 1f, 0f), new Vector3(-3f, -1f, 0f), new Vector3(3f, -8f, 0f) });
+        Add<MoveMath>(Enemy("Enemy/EnemyMath", 0.6f, 0.6f), m => m.MovePath = new[] { new Vector3(-3f, 3f, -5f), new Vector3(3f, 1f, -5f), new Vector3(-3f, -1f, -5f), new Vector3(3f, -8f, -5f) });
         Enemy("Enemy/Enemy2", 0.8f, 0.8f, Gun(aimed, new[] { 1f, 0.8f }, 1, 1f), Gun(homed, new[] { 1.5f }));
         Add<MoveEnmey>(Enemy("Enemy/EnemyPath", 0.8f, 0.8f, Gun(straight, new[] { 1f })));
         Enemy("Enemy/Enemy3", 1f, 1f, Gun(burst, new[] { 1f }, 2, 1.5f));
@@ -316,8 +316,9 @@ public static class Scenes
         Add<Bulletmanage>(Node("Bulletmanage"));
         Add<iTweenPath>(Node("Path1"), p =>
         {
+            // 与出生点同在 z = -5
             p.pathName = "Path1";
-            p.nodes = new List<Vector3> { new Vector3(-2f, 3f, 0f), new Vector3(2f, 2f, 0f), new Vector3(2f, -1f, 0f), new Vector3(-3f, -8f, 0f) };
+            p.nodes = new List<Vector3> { new Vector3(-2f, 3f, -5f), new Vector3(2f, 2f, -5f), new Vector3(2f, -1f, -5f), new Vector3(-3f, -8f, -5f) };
         });
     }
 }
