@@ -124,9 +124,9 @@ public class JobTests
     public void Movement_FollowsPathsAndLeavingTheScreenRemoves()
     {
         Play.Quiet();
-        Enemy line = Play.Spawn("Enemy/Enemy1", 1001, 0f, 4f, 1);
-        Enemy math = Play.Spawn("Enemy/EnemyMath", 1002, -3f, 6f, 4);
-        Enemy path = Play.Spawn("Enemy/EnemyPath", 2020, -3f, 6f, 4);
+        Enemy line = Play.Spawn(1001, 0f, 4f, 1);
+        Enemy math = Play.Spawn(1002, -3f, 6f, 4);
+        Enemy path = Play.Spawn(2020, -3f, 6f, 4);
         Play.Do("wait 1");
         Assert.Equal(4f - 60 * 0.04f, line.transform.position.y, 1);
         Assert.Equal(6f - 2.8f, math.transform.position.y, 1);
@@ -140,7 +140,7 @@ public class JobTests
     public void EnemyFire_GunsShootWhileTheEnemyIsOnItsPath()
     {
         Play.Quiet();
-        Play.Spawn("Enemy/Enemy4", 4002, 0f, 3f, 4);
+        Play.Spawn(4002, 0f, 3f, 4);
         Play.Do("wait 1.4");
         Assert.Contains(Engine.Live, g => g.name == "Fan(Clone)" && g.GetComponent<ElementContainer>() != null);
         Assert.Equal(3, Play.Count("EnemyBullet"));
@@ -164,7 +164,7 @@ public class JobTests
     public void HitsOnEnemies_KillGivesScoreEffectAndDrops()
     {
         Play.Quiet();
-        Enemy enemy = Play.Spawn("Enemy/Enemy3", 3005, 0f, 0f, 4, 3);
+        Enemy enemy = Play.Spawn(3005, 0f, 0f, 4, 3);
         Play.Do("wait 0.1");
         Play.Shoot("Bullet/Hero2", 0f, -0.5f);
         Play.Do("wait 0.1");
@@ -190,13 +190,13 @@ public class JobTests
         Assert.Equal(2, Global.PlaneNum);
         Assert.Equal("1", Play.Value("label LivesLabel"));
         Assert.True(Hero.Instance.bWudiState);
-        Enemy enemy = Play.Spawn("Enemy/Enemy1", 1001, at.x, at.y, 4);
+        Enemy enemy = Play.Spawn(1001, at.x, at.y, 4);
         Play.Do("wait 0.1");
         Assert.Equal(2, Global.PlaneNum);
         Play.Do("wait 2");
         Object.Destroy(enemy.gameObject);
         Play.Do("wait 0.05");
-        Play.Spawn("Enemy/Enemy1", 1001, at.x, at.y, 4);
+        Play.Spawn(1001, at.x, at.y, 4);
         Play.Do("wait 0.05");
         Assert.Equal(1, Global.PlaneNum);
         Assert.Equal(2, Global.PlaneLevel);
@@ -295,7 +295,7 @@ public class JobTests
     public void LevelClear_TheBossDeathLeadsToTheNextLevel()
     {
         Play.Quiet();
-        Enemy boss = Play.Spawn("Enemy/Boss1", 5001, 0f, 3f, 4);
+        Enemy boss = Play.Spawn(5001, 0f, 3f, 4);
         Play.Do("wait 0.1");
         boss.HitByHeroBullet(10000f);
         Play.Do("wait 0.1");
@@ -352,7 +352,7 @@ public class JobTests
         Assert.Equal("ClickSound", effects.lastOneShot.name);
         Play.Do("wait 2");
         Assert.Equal("BattleMusic", Play.Value("music"));
-        Play.Spawn("Enemy/Boss1", 5001, 0f, 6f, 4);
+        Play.Spawn(5001, 0f, 6f, 4);
         Assert.Equal("BossMusic", Play.Value("music"));
         Play.Do("click StopBtn", "click ReturnMenuBtn", "wait 0.1", "click OptionBtn", "click MusicBtn", "click SoundBtn");
         AudioClip last = effects.lastOneShot;

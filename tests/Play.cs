@@ -53,11 +53,12 @@ static class Play
     public static int Count(string tag) { return GameObject.FindGameObjectsWithTag(tag).Length; }
 
     // As Enemygenerate places an entry.
-    public static Enemy Spawn(string prefab, uint id, float x, float y, int path, int drop = 0)
+    public static Enemy Spawn(uint id, float x, float y, int path, int drop = 0)
     {
-        GameObject go = (GameObject)UnityEngine.Object.Instantiate(Resources.Load(prefab), new Vector3(x, y, -5f), Quaternion.identity);
+        MosterinfoData row = MosterinfoData.GetTypeData(id);
+        GameObject go = (GameObject)UnityEngine.Object.Instantiate(Resources.Load(row.Monsterprefab), new Vector3(x, y, -5f), Quaternion.identity);
         Enemy enemy = go.GetComponent<Enemy>();
-        enemy.InitAttrib(MosterinfoData.GetTypeData(id), drop, 0);
+        enemy.InitAttrib(row, drop, 0);
         go.GetComponent<MoveBase>().InitMovePathById(path);
         return enemy;
     }
