@@ -8,7 +8,6 @@ namespace UnityEngine
         public float x, y;
         public Vector2(float x, float y) { this.x = x; this.y = y; }
         public static implicit operator Vector3(Vector2 v) { return new Vector3(v.x, v.y, 0f); }
-        public static implicit operator Vector2(Vector3 v) { return new Vector2(v.x, v.y); }
     }
 
     public struct Vector3
@@ -30,7 +29,6 @@ namespace UnityEngine
         public static Vector3 operator *(float d, Vector3 a) { return a * d; }
         public static Vector3 operator /(Vector3 a, float d) { return new Vector3(a.x / d, a.y / d, a.z / d); }
         public static Vector3 Scale(Vector3 a, Vector3 b) { return new Vector3(a.x * b.x, a.y * b.y, a.z * b.z); }
-        public static float Distance(Vector3 a, Vector3 b) { return (a - b).magnitude; }
         public override string ToString() { return string.Format("({0:F2}, {1:F2}, {2:F2})", x, y, z); }
     }
 
@@ -114,7 +112,6 @@ namespace UnityEngine
         public static float Sin(float f) { return (float)Math.Sin(f); }
         public static float Cos(float f) { return (float)Math.Cos(f); }
         public static float Atan2(float y, float x) { return (float)Math.Atan2(y, x); }
-        public static float Sqrt(float f) { return (float)Math.Sqrt(f); }
         public static float Min(float a, float b) { return Math.Min(a, b); }
         public const float Rad2Deg = 180f / PI;
         public static float Max(float a, float b) { return Math.Max(a, b); }
@@ -125,8 +122,7 @@ namespace UnityEngine
     public static class Random
     {
         static System.Random rnd = new System.Random();
-        // The integer overload leaves out max, the float one takes it in.
+        // The integer overload leaves out max.
         public static int Range(int min, int max) { return max <= min ? min : rnd.Next(min, max); }
-        public static float Range(float min, float max) { return min + (float)rnd.NextDouble() * (max - min); }
     }
 }

@@ -9,7 +9,6 @@ using System.Reflection;
 namespace UnityEngine
 {
     [AttributeUsage(AttributeTargets.Field)] public class HideInInspector : Attribute { }
-    [AttributeUsage(AttributeTargets.Field)] public class SerializeField : Attribute { }
 
     public class Object
     {
@@ -125,7 +124,6 @@ namespace UnityEngine
         public T GetComponentInChildren<T>() where T : class { return gameObject.GetComponentInChildren<T>(); }
         public T[] GetComponentsInChildren<T>() where T : class { return gameObject.GetComponentsInChildren<T>(); }
         public T GetComponentInParent<T>() where T : class { return gameObject.GetComponentInParent<T>(); }
-        public void SendMessage(string methodName) { gameObject.SendMessage(methodName); }
     }
 
     public class Behaviour : Component
