@@ -134,6 +134,12 @@ public class JobTests
         Play.Do("wait 4");
         Assert.False(line);
         Assert.True(math);
+        GameObject spin = Play.Shoot("Bullet/MeteorSkillShot", 0f, -4f);
+        GameObject[] bounces = Enumerable.Range(0, 4).Select(i => Play.Shoot("Bullet/Bounce", 3.2f, 0f)).ToArray();
+        Play.Do("wait 0.3");
+        Assert.InRange(spin.transform.localEulerAngles.z, 60f, 150f);
+        Play.Do("wait 0.7");
+        Assert.All(bounces, b => Assert.InRange(b.transform.position.x, -3.4f, 3.34f));
     }
 
     [Fact]
