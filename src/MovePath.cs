@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using System.Globalization;
 
 public class MovePath
 {
@@ -22,12 +23,12 @@ public class MovePath
 	public void Init(XMLNode child)
 	{
 		moveType = Convert.ToInt32(child.GetValue("@movetype"));
-		moveSpeed = float.Parse(child.GetValue("@movespeed"));
-		moveDirX = float.Parse(child.GetValue("@movedirx"));
+		moveSpeed = float.Parse(child.GetValue("@movespeed"), CultureInfo.InvariantCulture);
+		moveDirX = float.Parse(child.GetValue("@movedirx"), CultureInfo.InvariantCulture);
 
-		moveDirY = float.Parse(child.GetValue("@movediry"));
+		moveDirY = float.Parse(child.GetValue("@movediry"), CultureInfo.InvariantCulture);
 
-		moveTime = float.Parse(child.GetValue("@movetime"));
+		moveTime = float.Parse(child.GetValue("@movetime"), CultureInfo.InvariantCulture);
 
 		bullet = Convert.ToInt32(child.GetValue("@bullet"));
 

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using System.Globalization;
 
 /// <summary>
 /// One spawn entry, used for both wave enemies and bosses.
@@ -22,13 +23,13 @@ public class PassmonstermoveData
     public void Init(XMLNode child)
     {
         movepost = Convert.ToInt32(child.GetValue("@movepost"));
-        NextTime = float.Parse(child.GetValue("@nexttime"));
-		genposX = float.Parse(child.GetValue("@genposx"));
-		genposY = float.Parse(child.GetValue("@genposy"));
+        NextTime = float.Parse(child.GetValue("@nexttime"), CultureInfo.InvariantCulture);
+		genposX = float.Parse(child.GetValue("@genposx"), CultureInfo.InvariantCulture);
+		genposY = float.Parse(child.GetValue("@genposy"), CultureInfo.InvariantCulture);
 		movePathId = Convert.ToUInt32(child.GetValue("@movepathid"));
         Monstertype = Convert.ToUInt32(child.GetValue("@enemyid"));
         dropId = Convert.ToUInt32(child.GetValue("@dropid"));
-        gentime = float.Parse(child.GetValue("@gentime"));
+        gentime = float.Parse(child.GetValue("@gentime"), CultureInfo.InvariantCulture);
         IsCall = child.GetIntValue("@IsCall");
         string strCallArrayID = child.GetValue("@CallArrayID");
         // When the attribute is absent, the array stays null. Items stay unparsed strings.

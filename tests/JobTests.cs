@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -107,6 +108,23 @@ public class JobTests
         Assert.Equal(1, MovePathsData.GetMovePath(3).bloopindex);
         Assert.Equal(3, GeneratorsData.getWaveCount(5001));
         Assert.Equal(2, GeneratorsData.BossGeneratorsList.Count);
+        // 小数点是逗号的地区也按点读数据
+        CultureInfo culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+        try
+        {
+            XMLParser xml = new XMLParser();
+            MovePath path = new MovePath();
+            path.Init(xml.Parse(((TextAsset)Resources.Load("Config/movepaths")).text).GetNodeList("roots>0>child>0>path")[0]);
+            Assert.Equal(0.04f, path.moveSpeed);
+            PassmonstermoveData boss = new PassmonstermoveData();
+            boss.Init(xml.Parse(((TextAsset)Resources.Load("Config/bgenerators")).text).GetNodeList("roots>0>child")[0]);
+            Assert.Equal(6.5f, boss.genposY);
+        }
+        finally
+        {
+            CultureInfo.CurrentCulture = culture;
+        }
     }
 
     [Fact]
