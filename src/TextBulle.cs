@@ -34,9 +34,9 @@ public class TextBulle : MonoBehaviour {
 		     Invoke("butl", Starttime);
 			 Starttime+=Chanetime;
 		}
-		// The emitter is removed Chanetime*Num + 0.01 s after add runs.
+		// The emitter is removed 0.01 s after Starttime, now one Chanetime past the last shot.
 		StartCoroutine(GeneralUtil.DelayToInvokeDo(() => {
 						Destroy(gameObject);
-					}, 0.01f + Chanetime*Num));
+					}, 0.01f + Starttime));
 	}
 }

@@ -170,6 +170,9 @@ public class JobTests
         Assert.Equal(3, Play.Count("EnemyBullet"));
         Play.Do("wait 1");
         Assert.Contains(Engine.Live, g => g.GetComponent<yidong>() != null);
+        Play.Shoot("Bullet/Burst", 2f, 3f).GetComponent<TextBulle>().Starttime = 1f;
+        Play.Do("wait 2.2");
+        Assert.Equal(6, Engine.Live.Count(g => g.name == "Down(Clone)"));
     }
 
     [Fact]
