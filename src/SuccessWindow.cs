@@ -71,10 +71,10 @@ public class SuccessWindow : MonoBehaviour {
             if (Score[i] < OneScore[i] * Count[i])
             {
                 Finish = false;
-                // Each tick adds a hundredth of the row total. For example, 35 × 3 = 105 adds 1
-                // per tick.
-                Score[i] += OneScore[i] * Count[i] / 100;
-                PTSCount += OneScore[i] * Count[i] / 100;
+                // Each tick adds a hundredth of the row total, at least 1. For example, 35 × 3 = 105
+                // adds 1 per tick, and so does 15 × 1.
+                Score[i] += Mathf.Max(1, OneScore[i] * Count[i] / 100);
+                PTSCount += Mathf.Max(1, OneScore[i] * Count[i] / 100);
                 ScoreLabel[i].text = Score[i].ToString();
             }
         }

@@ -352,6 +352,12 @@ public class JobTests
         Assert.Equal(total, Global.HighScore);
         Assert.Equal(total, PlayerPrefs.GetInt("HighScore"));
         Assert.Equal(0, Global.Score);
+        // 不满 100 分的一行也数得完，不点也能确认
+        Play.Quiet();
+        Global.BlueGlod = 1;
+        PopWindowMgr.instance.AddFailWindow();
+        Play.Do("wait 4", "click ConfirmBtn", "wait 0.1");
+        Assert.Equal("Plane", Engine.Scene);
     }
 
     [Fact]
