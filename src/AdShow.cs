@@ -34,7 +34,8 @@ public static class AdShow
                 }
                 private static void RequestBanner()
                 {
-                    // Create a 320x50 banner at the top of the screen.
+                    // Create a 320x50 banner at the top of the screen, in place of the last one.
+                    if (bannerView != null) bannerView.Destroy();
                     bannerView = new BannerView(adMobAdBannerID, AdSize.Banner, AdPosition.Top);
                     // Create an empty ad request.
                     AdRequest request = new AdRequest.Builder().Build();
@@ -43,7 +44,8 @@ public static class AdShow
                 }
                 private static void RequestInterstitial()
                 {
-                    // Create an interstitial.
+                    // Create an interstitial, in place of the last one.
+                    if (interstitial != null) interstitial.Destroy();
                     interstitial = new InterstitialAd(adMobAdID);
 
                     // Create an empty ad request.

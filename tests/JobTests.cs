@@ -399,8 +399,9 @@ public class JobTests
     public void Ads_ShowThroughTheStandInsUnlessNoAds()
     {
         Play.Quiet();
-        string printed = Play.Printed(() => { PopWindowMgr.instance.AddFailWindow(); AdShow.showAdMobAd(); AdShow.showInMobiAd(); Play.Do("wait 0.05"); });
+        string printed = Play.Printed(() => { PopWindowMgr.instance.AddFailWindow(); AdShow.showAdMobAd(); AdShow.showInMobiAd(); AdShow.showAdMobBanner(); Play.Do("wait 0.05"); });
         Assert.Contains("[ads] interstitial shown", printed);
+        Assert.Contains("[ads] banner destroyed", printed);
         Assert.Contains("[ads] InMobi interstitial shown", printed);
         AdShow.bNoAds = true;
         printed = Play.Printed(() => { PopWindowMgr.instance.AddFailWindow(); AdShow.showAdMobBanner(); Play.Do("wait 0.05"); });
