@@ -71,9 +71,9 @@ public class Enemy :ElementBase {
 
     public bool HitByHeroBullet(float damage)
     {
-        // Hits are ignored until the enemy is on screen. The life check stops MonsterDead from
-        // running twice.
-        if (!bInScene)
+        // Hits are ignored until the enemy is on screen and while the game is paused. The life
+        // check stops MonsterDead from running twice.
+        if (!bInScene || GameDataManager.gameInfo.isGamePause)
         {
             return false;
         }

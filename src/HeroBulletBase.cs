@@ -13,8 +13,9 @@ public class HeroBulletBase : BulletBase
             if (other.gameObject.tag.Equals("Enemy"))
             {
                 enemy = other.gameObject.GetComponent<Enemy>();
-                // HitByHeroBullet returns false before the enemy has entered the screen and after
-                // it has died. In that case no effect is spawned and the bullet keeps flying.
+                // HitByHeroBullet returns false before the enemy has entered the screen, while the
+                // game is paused and after it has died. In that case no effect is spawned and the
+                // bullet keeps flying.
                 bool bHited = enemy.HitByHeroBullet(damage);
                 if (!bHited)
                 {

@@ -316,6 +316,16 @@ public class JobTests
         Assert.Contains("interstitial shown", printed, System.StringComparison.OrdinalIgnoreCase);
         Assert.NotNull(Play.Find<SuccessWindow>());
         Assert.Null(Play.Get("PayBtn"));
+        // 续命窗口开着时，飞行中的子弹打不死 Boss
+        Play.Quiet();
+        Enemy boss = Play.Spawn(5001, 0f, 3f, 4);
+        Play.Do("wait 0.1");
+        Global.PlaneNum = 1;
+        Hero.Instance.Injured();
+        Assert.False(boss.HitByHeroBullet(10000f));
+        Play.Do("wait 0.1");
+        Assert.Equal("GameScene", Engine.Scene);
+        Assert.NotNull(Play.Get("PayBtn"));
     }
 
     [Fact]
