@@ -36,11 +36,11 @@ public class DropItem : MonoBehaviour {
     private void Update()
     {
         UpdateMove();
-		//飞出屏幕销毁
+		//飞出屏幕回收
 		if(!VisibleUtil.IsInScreen(transform.position, new Vector2(-1f,-0.2f)))
 		{
-			// Leaving the screen destroys the item instead of despawning it.
-			Destroy(gameObject);
+			// Leaving the screen recycles the item as a pickup does.
+			Dead();
 		}
     }
 

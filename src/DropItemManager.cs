@@ -48,7 +48,7 @@ public class DropItemManager : MonoBehaviour
             // on its own, so several can drop together.
             num = UnityEngine.Random.Range(0, 10000);
 
-            if (num <= item.odds)
+            if (num < item.odds)
             {
                 dropList.Add(item);
             }

@@ -48,6 +48,7 @@ public class HeroBulletBase : BulletBase
                         // Every 0.5 s, check whether Monster has been destroyed. The damage ticks
                         // then stop even if OnTriggerExit2D never fires.
                         InvokeRepeating("EnemyDead", 0f, 0.5f);//识别目标死亡
+                        CancelInvoke("PersistHurt");
                         InvokeRepeating("PersistHurt", 0f, 1f);//持续伤害
                     }
                     else
