@@ -18,10 +18,10 @@ public class Enemy :ElementBase {
 	private int dropId = 1;
     private float hitTimeMark = 0.2f;
 	private List<UnityEngine.Object> bullets = new List<UnityEngine.Object>();
-	private List<GameObject> A6Mbtttle = new List<GameObject>();
-	public void A6MAdd(GameObject A6MM)
+	private List<GameObject> A6MBullets = new List<GameObject>();
+	public void A6MAdd(GameObject bullet)
 	{
-         A6Mbtttle.Add(A6MM);
+         A6MBullets.Add(bullet);
 	}
 
 	protected override void Init()
@@ -105,12 +105,12 @@ public class Enemy :ElementBase {
 
 		// Slowing bullets stuck in this enemy go back to speed 0.2 right away instead of waiting
 		// for their own check.
-		foreach (GameObject a6mm in A6Mbtttle) {
-			if (a6mm) {
-				a6mm.GetComponent<HeroBulletBase>().moveSpeed=0.2f;
+		foreach (GameObject bullet in A6MBullets) {
+			if (bullet) {
+				bullet.GetComponent<HeroBulletBase>().moveSpeed=0.2f;
 			}
 		}
-		A6Mbtttle.Clear();
+		A6MBullets.Clear();
         Transform tran = PoolManager.Pools["Hero"].Spawn(Enemygenerate.Instance.MonsterDeads, gameObject.transform.position, Quaternion.identity);
         RemoveEffect eff = tran.GetComponent<RemoveEffect>();
         eff.Despawn();
