@@ -216,11 +216,11 @@ public class Enemy :ElementBase {
             }
             // This uses integer division. For example, id 2030 with Class 5 and ChallengeType 3
             // gives 2 × (10 + 1 + 1) = 24.
-            life = (float)(iId / 1000) * (float)(iId % 1000 / 3 + Global.Class / 5 + iChallenge);//小怪
+            life = iId / 1000 * (iId % 1000 / 3 + Global.Class / 5 + iChallenge);//小怪
         }
         else if (enemyType == 3)
         {
-            life = (float)(iId / 1000) * (float)((float)(iId % 1000) + (float)(Global.Class / 5 + 1) + Global.ChallengeType+4);//中怪
+            life = iId / 1000 * (iId % 1000 + (Global.Class / 5 + 1) + Global.ChallengeType+4);//中怪
         }
         else if (enemyType == 4)
         {
@@ -229,13 +229,13 @@ public class Enemy :ElementBase {
             {
                 iChallenge = 0;
             }
-            life = (float)(iId / 1000) * (float)(4 * ((float)(iId % 1000) + (float)(Global.Class / 5 + 1) + iChallenge)+18);//精英怪
+            life = iId / 1000 * (4 * (iId % 1000 + (Global.Class / 5 + 1) + iChallenge)+18);//精英怪
         }
         else if (enemyType == 5)
         {
             // For example, id 5001 with Class 5 and ChallengeType 2 gives 600 + (5 + 2 + 2) × 40 =
             // 960.
-            life = 600 + (float)(iId / 1000 + (float)(Global.Class / 5 + 1) + (float)Global.ChallengeType) * 40;
+            life = 600 + (iId / 1000 + (Global.Class / 5 + 1) + Global.ChallengeType) * 40;
         }
         // An enemy never starts dead. Kinds outside 1–5 keep the serialized life.
         if (life<1)
