@@ -9,7 +9,7 @@ public class Diffuse: MonoBehaviour
 	private bool ismove = false;
 	private float Angle;
 	public bool isBoom = false;
-	public void Begin1()
+	public void Begin()
 	{
 		ismove = false;
 		if(isBoom)
@@ -41,7 +41,7 @@ public class Diffuse: MonoBehaviour
 		ismove = true;
 	}
 
-	public void Deary()
+	public void Despawn()
 	{
 		PoolManager.Pools["Hero"].Despawn(transform);
 	}

@@ -185,7 +185,7 @@ public class DropItem : MonoBehaviour {
 		{
 			PoolManager.Pools["Hero"].Despawn(transform);
 		}else{
-				transform.parent.GetComponent<Diffuse>().Deary();
+				transform.parent.GetComponent<Diffuse>().Despawn();
 		}
 	}
 }

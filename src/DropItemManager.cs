@@ -77,7 +77,7 @@ public class DropItemManager : MonoBehaviour
 
             // The remaining items share an arc of 3.77 radians on a circle of radius 0.4. With 3
             // left, each step is about 1.26 radians, starting at angle 0.
-            float every = 3.76991188f / (float)listDrops.Count;
+            float every = 3.76991188f / listDrops.Count;
 
             Vector3 centerPos = dropPos;
 
@@ -101,17 +101,17 @@ public class DropItemManager : MonoBehaviour
         DropItemInfo info = GetDropItemInfo(typeid);
         if (info != null)
         {
-            Transform bullet1 = PoolManager.Pools["Hero"].Spawn(info.dropItem, dropPos, Quaternion.identity);
+            Transform drop = PoolManager.Pools["Hero"].Spawn(info.dropItem, dropPos, Quaternion.identity);
             // Prefabs for ids 1..3 carry Diffuse on the root and DropItem on a child. Other ids
             // carry DropItem on the root.
             if (typeid <= 3)
             {
-                bullet1.GetComponent<Diffuse>().Begin1();
-                bullet1.GetComponentInChildren<DropItem>().Begin();
+                drop.GetComponent<Diffuse>().Begin();
+                drop.GetComponentInChildren<DropItem>().Begin();
             }
             else
             {
-                bullet1.GetComponent<DropItem>().Begin();
+                drop.GetComponent<DropItem>().Begin();
             }
         }
     }
