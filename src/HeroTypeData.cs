@@ -5,7 +5,7 @@ public class HeroTypeData  {
 	static Dictionary<int, HeroTypeData> _datas = new Dictionary<int, HeroTypeData>();
 	static bool bInited = false;
 
-    public int HerIndex;
+    public int HeroIndex;
     public string HeroName;
     public string SkillName;
     public int Damage;
@@ -13,7 +13,7 @@ public class HeroTypeData  {
 
 	public void InitData(XMLNode child)
 	{
-        HerIndex = child.GetIntValue("@id");
+        HeroIndex = child.GetIntValue("@id");
         HeroName = child.GetValue("@HeroName");
         Damage = child.GetIntValue("@Damage");
         HeroPrefab = child.GetValue("@HeroPrefab");
@@ -37,7 +37,7 @@ public class HeroTypeData  {
 			data.InitData(child);
             // A duplicate @id makes Dictionary.Add throw. The table then keeps the rows read so
             // far and bInited stays false.
-            _datas.Add((int)data.HerIndex, data);
+            _datas.Add(data.HeroIndex, data);
 		}
 		
 		bInited = true;
