@@ -55,8 +55,7 @@ public class GeneratorsData
 		// An out-of-range waveindex throws ArgumentOutOfRangeException.
 		WaveData wavedata = wavelist[(int)waveindex];
 		// Returns the stored list itself, so changes made by the caller alter the table.
-		List<PassmonstermoveData> genertorlist = wavedata.eGenerators;
-		return genertorlist;
+		return wavedata.eGenerators;
 	}
 	
 	public static void InitBoss(XMLNode node)

@@ -50,8 +50,7 @@ public class HeroTypeData  {
 	{
         if (_datas.ContainsKey(heroId))
         {
-            HeroTypeData typeData = _datas[heroId];
-            return typeData;
+            return _datas[heroId];
         }
 		
 		return null;

@@ -51,8 +51,7 @@ public class MovePathsData
     /// </summary>
     public static MovePathData GetMovePath(int pathId)
     {
-        MovePathData md = _datas[pathId];
-        return md;
+        return _datas[pathId];
     }
 
 }

@@ -48,7 +48,6 @@ public class PassmonstermoveData
 	public Vector3 GetGenPos()
 	{
         // Spawns use a fixed z of -5.
-        Vector3 pos = new Vector3(genposX, genposY, -5);
-		return pos;
+        return new Vector3(genposX, genposY, -5);
 	}
 }
