@@ -14,9 +14,9 @@ public class TextBulle : MonoBehaviour {
 	public void  Text()
 	{ 
        // After TextTime seconds, this bullet stops and emits Num shots.
-       Invoke("add", TextTime);
+       Invoke("Burst", TextTime);
 	}
-	public void  butl()
+	public void  Shoot()
 	{
 	     // Angle and speed accumulate across shots, because the fields themselves are changed.
 	     Startangle+= Chaneangle ;
@@ -24,14 +24,14 @@ public class TextBulle : MonoBehaviour {
 	     GameObject shot = (GameObject)Instantiate(bullet, gameObject.transform.position, Quaternion.Euler(new Vector3(0,0,Startangle)));
 		 shot.GetComponent<EnemyBulletBase>().moveSpeed=Startspeed;
 	}
-	private void  add()
+	private void  Burst()
    {
 	     gameObject.GetComponent<EnemyBulletBase>().moveSpeed=0f;
 		for(int i=0;i<Num;i++)
 		{
 		     // Shots fire at Starttime, Starttime+Chanetime, and so on. Starttime keeps the
 		     // advanced value.
-		     Invoke("butl", Starttime);
+		     Invoke("Shoot", Starttime);
 			 Starttime+=Chanetime;
 		}
 		// The emitter is removed 0.01 s after Starttime, now one Chanetime past the last shot.
