@@ -27,12 +27,12 @@ public class BulletBase : MonoBehaviour {
         get { return _bulletOwner; }
         set { _bulletOwner = value; }
     }
-	private bool IsBool = false;
+	private bool bTextStarted = false;
 	private bool Chane;
 
 	void Start()
 	{
-		IsBool = false;
+		bTextStarted = false;
 		_tk2dSprite= gameObject.GetComponent<tk2dSprite>();
 		
 	}
@@ -99,13 +99,13 @@ public class BulletBase : MonoBehaviour {
             gameObject.transform.Translate(moveDir * moveSpeed * Time.deltaTime * Global.gameFrameRate );
 
         }
-		// IsBool makes TextBulle.Text run only once. BommBllettype 1 requires a TextBulle
+		// bTextStarted makes TextBulle.Text run only once. BommBllettype 1 requires a TextBulle
 		// component.
-		if(IsBool)return;
+		if(bTextStarted)return;
 		switch(BommBllettype)
 		{
 		case 1:
-			IsBool=true;
+			bTextStarted=true;
 			gameObject.GetComponent<TextBulle>().Text();
 			break;
 		}
@@ -190,11 +190,11 @@ public class BulletBase : MonoBehaviour {
 			}
 			gameObject.transform.Translate(Vector3.down*moveSpeed*Time.deltaTime*Global.gameFrameRate);
         }
-		if(IsBool)return;
+		if(bTextStarted)return;
 		switch(BommBllettype)
 		{
 		case 1:
-			IsBool=true;
+			bTextStarted=true;
 			gameObject.GetComponent<TextBulle>().Text();
 			break;
 		}
