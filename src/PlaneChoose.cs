@@ -13,10 +13,9 @@ public class PlaneChoose : MonoBehaviour
     UISprite getPlaneIcon;
     public GameObject Border;//选中飞机光环
     public Vector3[] Coord;//光环坐标位置
-    public GameObject LastPlane;//被选中飞机的上一次的飞
+    public GameObject LastPlane;//被选中飞机的上一次的飞机
     public GameObject ShowPlane;//显示飞机
     public Camera Tk2d;
-    int Heroindex;
 
     // Use this for initialization
     void Start()
@@ -50,14 +49,14 @@ public class PlaneChoose : MonoBehaviour
                     // and icon "P38-Hero".
                     getPlaneIcon.spriteName = hit.collider.name + "-Hero";//获取hit.collider.name飞机的名字，来更换UI的sprite 
                     SetCoord(hit.collider.name);
-                    tk2dSpriteAnimator LastSkill = LastPlane.GetComponent<tk2dSpriteAnimator>();//得到动画组件
-                    LastSkill.enabled = false;//关闭上一次飞机的动画
+                    tk2dSpriteAnimator animator = LastPlane.GetComponent<tk2dSpriteAnimator>();//得到动画组件
+                    animator.enabled = false;//关闭上一次飞机的动画
                     // The old preview is destroyed before LastPlane changes. AddShow then replaces
                     // the ShowPlane reference.
                     DelShow(ShowPlane);
                     LastPlane = hit.collider.gameObject;//记录这一次的飞机
-                    LastSkill = LastPlane.GetComponent<tk2dSpriteAnimator>();
-                    LastSkill.enabled = true;//打开这一次飞机动画
+                    animator = LastPlane.GetComponent<tk2dSpriteAnimator>();
+                    animator.enabled = true;//打开这一次飞机动画
                     AddShow(LastPlane);
                 }
             }
@@ -105,8 +104,8 @@ public class PlaneChoose : MonoBehaviour
     {
         // Removes every object tagged Bullet, so shots fired before the switch do not stay on
         // screen.
-        GameObject[] BulletREAR = GameObject.FindGameObjectsWithTag("Bullet");
-        foreach (GameObject bullet in BulletREAR)
+        GameObject[] bullets = GameObject.FindGameObjectsWithTag("Bullet");
+        foreach (GameObject bullet in bullets)
         {
             Destroy(bullet);
         }
