@@ -6,7 +6,7 @@ using UnityEngine;
 public class ResurgenceWindow : MonoBehaviour {
 
     public GameObject ClosedBtn;//关闭窗口按钮
-    public GameObject ReturnMenuBtn;//返回菜单按钮
+    public GameObject ReturnMenuBtn;//付费复活按钮
     GameControll gameControll;  //游戏控制器
     public GameObject NeedDiamondCount;
 
@@ -14,12 +14,12 @@ public class ResurgenceWindow : MonoBehaviour {
 	void Start () {
         Init();
         UIEventListener.Get(ClosedBtn).onClick = OnClosedBtn;//关闭窗口按钮事件
-        UIEventListener.Get(ReturnMenuBtn).onClick = OnReturnMenuBtn;//返回按钮事件
+        UIEventListener.Get(ReturnMenuBtn).onClick = OnPayBtn;//复活按钮事件
         GameObject go = GameObject.Find("GameControll");
         if (go)
             gameControll = go.GetComponent<GameControll>();
         GameObject UI = GameObject.Find("UI Root");
-        FightUI Get = UI.GetComponent<FightUI>();
+        FightUI fightUI = UI.GetComponent<FightUI>();
 	}
 
     //关闭窗口按钮事件
@@ -30,8 +30,8 @@ public class ResurgenceWindow : MonoBehaviour {
         Object.Destroy(gameObject);//摧毁此物体
     }
 
-    //返回菜单按钮事件
-    void OnReturnMenuBtn(GameObject Btn)
+    //复活按钮事件
+    void OnPayBtn(GameObject Btn)
     {
         MusicManager.Instance.PlaySound(5);
         // The price rises fivefold only after Reborn succeeds. A failed payment changes nothing
@@ -43,12 +43,12 @@ public class ResurgenceWindow : MonoBehaviour {
             // A revival adds 3 lives and resets skill charges to 2.
             Global.PlaneNum += 3;
             GameObject UI = GameObject.Find("UI Root");
-            FightUI Get = UI.GetComponent<FightUI>();
-            Get.PlaneText();
+            FightUI fightUI = UI.GetComponent<FightUI>();
+            fightUI.PlaneText();
             // gameControll is set in Start only if a "GameControll" object exists.
             gameControll.Reborn();    //重生
             Global.Skill = 2;
-            Get.SetSkill();
+            fightUI.SetSkill();
             Object.Destroy(gameObject);//摧毁此物体
         }
     }
@@ -61,8 +61,8 @@ public class ResurgenceWindow : MonoBehaviour {
         // The pay button is disabled when SetGold returns false for the current price.
         if (!GameDataManager.SetGold(Global.NeedDiamond))
         {
-            UIButton getIsEnabled = ReturnMenuBtn.GetComponent<UIButton>();
-            getIsEnabled.isEnabled = false;
+            UIButton payButton = ReturnMenuBtn.GetComponent<UIButton>();
+            payButton.isEnabled = false;
         }
     }
 }
