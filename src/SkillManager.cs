@@ -24,8 +24,8 @@ public class SkillManager : MonoBehaviour {
         // The charge is spent before FightUI.SetSkill is called.
         Global.Skill--;
         GameObject UI = GameObject.Find("UI Root");
-        FightUI Get = UI.GetComponent<FightUI>();
-        Get.SetSkill();
+        FightUI fightUI = UI.GetComponent<FightUI>();
+        fightUI.SetSkill();
         SkillButton = SkillButton1;
         SkillCount = SkillCount1;
         // Both UI objects stay hidden for 2 seconds. Appear re-enables whatever objects were
