@@ -158,7 +158,7 @@ public class EnemyGun : MonoBehaviour
 
 	public void Bulleting()
 	{
-        GameObject go = (GameObject)Instantiate((UnityEngine.Object)this.bullet, this.gameObject.transform.position, default(Quaternion));
+        GameObject go = (GameObject)Instantiate(this.bullet, this.gameObject.transform.position, default(Quaternion));
 
         BulletBase[] bbs = go.GetComponentsInChildren<BulletBase>();
         foreach (BulletBase bb in bbs)

@@ -92,11 +92,7 @@ public class HeroBulletBase : BulletBase
         {
             return;
         }
-        bool bHited = enemy.HitByHeroBullet(damage);
-        if (!bHited)
-        {
-            return;
-        }
+        enemy.HitByHeroBullet(damage);
     }
 
 }

@@ -31,8 +31,6 @@ public class Skill : MonoBehaviour {
     //和敌人机的碰撞
     void OnTriggerEnter2D(Collider2D other)
     {
-        Enemy enemy = other.gameObject.GetComponent<Enemy>();
-
         // Only enemy bullets are absorbed. Each spawns a pooled hit effect and is destroyed.
         if (other.tag.CompareTo("EnemyBullet") == 0)
         {

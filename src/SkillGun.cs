@@ -34,6 +34,6 @@ public class SkillGun : MonoBehaviour {
             return;
         }
 		// Spawned with identity rotation at the gun's position and not parented.
-		GameObject Bullet=(GameObject)Object.Instantiate(bullet,gameObject.transform.position,new Quaternion());
+		Object.Instantiate(bullet,gameObject.transform.position,new Quaternion());
 	}
 }
