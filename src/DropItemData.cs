@@ -5,9 +5,6 @@ public class DropItemData
     public int typeId;
     public int odds;
 
-    public DropItemData()
-	{
-	}
 	public void Init(XMLNode child)
 	{
 		typeId = Convert.ToInt32(child.GetValue("@typeid"));

@@ -9,8 +9,4 @@ public class DropRule
     public int dropid;
 
     public List<DropItemData> dropItems = new List<DropItemData>();
-    public DropRule()
-    {
-
-    }
 }

@@ -60,8 +60,4 @@ public class MovePathData
 {
     public int bloopindex;
     public List<MovePath> movePaths = new List<MovePath>();
-    public MovePathData()
-    {
-
-    }
 }

@@ -6,9 +6,6 @@ public class WaveData
     /// Generators are kept in the order they are added.
     /// </summary>
     public List<PassmonstermoveData> eGenerators = new List<PassmonstermoveData>();
-    public WaveData()
-	{
-	}
 
     public void AddGenerator(PassmonstermoveData info)
     {
