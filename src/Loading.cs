@@ -8,7 +8,6 @@ public class Loading : MonoBehaviour {
     AsyncOperation async;                   //异步操作
     public UISlider Slider;
     int Num;
-    int tipmun;
     float displayProgress;
     // Use this for initialization
     void Start()

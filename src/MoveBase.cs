@@ -9,7 +9,6 @@ public class MoveBase : MonoBehaviour
 {
 	private List<MovePath> movePaths = new List<MovePath>();
 	private MovePath curMovePath;
-	private MovePath curMovePath1;
 	private int bloopindex = 0;
 	private int pathIndex = 0;
 	private float moveTimeMark = 0f;
