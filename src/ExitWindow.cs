@@ -3,7 +3,7 @@ using UnityEngine;
 public class ExitWindow : MonoBehaviour {
 
     public GameObject ExitWindowBtn;//退出游戏按钮
-    public GameObject ReturnBtn;//返回按钮按钮钥
+    public GameObject ReturnBtn;//返回按钮
     
 	// Use this for initialization
 	void Start () {
