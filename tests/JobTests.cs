@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// One test a job of PLAN.md, from the example's start.
+// One test a job of the game, from the example's start.
 public class JobTests
 {
     [Fact]
